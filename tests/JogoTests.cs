@@ -108,7 +108,7 @@ public class JogoTests
     }
 
     [Fact]
-    public void BalaoDoRoboAparecesNaAreaESomeAoSair()
+    public void BalaoDoRoboApareceNaAreaESomeAoSair()
     {
         var motor = Jogo();
         for (int robo = 1; robo <= 4; robo++)
