@@ -122,10 +122,10 @@ public class Motor
                     var objeto = SceneManager.objects.FirstOrDefault(o => o.activeSelf && (toca ? o.name : o.tag) == nome);
                     if (objeto && toca)
                         toques.Add(objeto);
-                    else if (objeto && objeto.GetComponent<Collider2D>())
+                    else if (objeto?.GetComponent<Collider2D>() is Collider2D gatilho)
                     {
                         saida ??= area;
-                        area = objeto.GetComponent<Collider2D>();
+                        area = gatilho;
                     }
                     else
                         Console.WriteLine("não há " + nome + " nesta cena");
