@@ -11,6 +11,8 @@ public class Player : MonoBehaviour
     private Robo2 scriptRobo2;
     private Robo3 scriptRobo3;
     private Robo4 scriptRobo4;
+    // ChecarPecas of the robot whose trigger the player stands in, or null.
+    private System.Action checarPecasRobo;
     //velocidade 
     private float Horizontal;
     private float Vertical;
@@ -47,6 +49,10 @@ public class Player : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+
+        // The robot's give and take keys are read here, as GetKeyDown holds for one frame, not
+        // for one physics step.
+        checarPecasRobo?.Invoke();
 
         // Flips only when the input direction disagrees with the facing, so holding a direction
         // does not flip every frame.
@@ -151,28 +157,28 @@ public class Player : MonoBehaviour
     }
 
     /// <summary>
-    /// Called every physics step while overlapping a robot trigger, so ChecarPecas polls the give
-    /// and take keys throughout the stay.
+    /// Called every physics step while overlapping a robot trigger; it marks that robot's
+    /// ChecarPecas, which Update then runs each frame of the stay.
     /// </summary>
     private void OnTriggerStay2D(Collider2D collision) {
         switch (collision.gameObject.tag) {
             case "R1":
-                scriptRobo1.ChecarPecas();
+                checarPecasRobo = scriptRobo1.ChecarPecas;
                 scriptRobo1.Balao.SetActive(true);
                 Apertar = false;
                 break;
             case "R2":
-                scriptRobo2.ChecarPecas();
+                checarPecasRobo = scriptRobo2.ChecarPecas;
                 scriptRobo2.Balao.SetActive(true);
                 Apertar = false;
                 break;
             case "R3":
-                scriptRobo3.ChecarPecas();
+                checarPecasRobo = scriptRobo3.ChecarPecas;
                 scriptRobo3.Balao.SetActive(true);
                 Apertar = false;
                 break;
             case "R4":
-                scriptRobo4.ChecarPecas();
+                checarPecasRobo = scriptRobo4.ChecarPecas;
                 scriptRobo4.Balao.SetActive(true);
                 Apertar = false;
                 break;
@@ -181,9 +187,10 @@ public class Player : MonoBehaviour
         }
     }
     /// <summary>
-    /// Hides the robot's speech balloon once the player walks away.
+    /// Hides the robot's speech balloon and stops reading its keys once the player walks away.
     /// </summary>
     private void OnTriggerExit2D(Collider2D collision) {
+        checarPecasRobo = null;
         switch (collision.gameObject.tag) {
             case "R1":
                 scriptRobo1.Balao.SetActive(false);

@@ -81,8 +81,8 @@ public class Robo2 : MonoBehaviour
             Triste[0].SetActive(false);
         }
 
-        // Needs a carried slot 2 part. The E key moves it here.
-        if (scriptPlayer.Slot_2) {
+        // Needs a carried slot 2 part and this slot empty. The E key moves it here.
+        if (scriptPlayer.Slot_2 && Slot2 == null) {
             print ("Pronto para dar peca");
             if (Input.GetKeyDown(KeyCode.E)) {
                 print("Dar peca para robo");
@@ -107,7 +107,7 @@ public class Robo2 : MonoBehaviour
             Triste[1].SetActive(false);
         }
 
-        if (scriptPlayer.Slot_3) {
+        if (scriptPlayer.Slot_3 && Slot3 == null) {
             print ("Pronto para dar peca");
             if (Input.GetKeyDown(KeyCode.R)) {
                 print("Dar peca para robo");

@@ -110,13 +110,15 @@ public class JogoTests
     [Fact]
     public void BalaoDoRoboApareceNaAreaESomeAoSair()
     {
-        var motor = Jogo();
+        var motor = Jogo("toca B1");
         for (int robo = 1; robo <= 4; robo++)
         {
             motor.Quadro("entra R" + robo);
             Assert.Contains($"R{robo} balao sim", motor.Estado());
             motor.Quadro("sai");
             Assert.Contains($"R{robo} balao não", motor.Estado());
+            motor.Quadro("q");
+            Assert.Equal("B1", Jogador.Slot_1_Name);
         }
     }
 
@@ -139,6 +141,12 @@ public class JogoTests
         Assert.Equal((true, "B2", true, "B3"), (Jogador.Slot_2, Jogador.Slot_2_Name, Jogador.Slot_3, Jogador.Slot_3_Name));
         motor.Quadro("q");
         Assert.Contains("pecas B1 - - | marcas check - -", motor.Estado());
+        // A robot keeps the part of a full slot when the player offers another.
+        for (int robo = 1; robo <= 4; robo++)
+        {
+            motor = Jogo("toca B2 toca B3", "entra R" + robo, "e r", "toca C2 toca C3", "e r");
+            Assert.Contains($"R{robo} balao sim | pecas - B2 B3 | marcas - check check", motor.Estado());
+        }
     }
 
     [Fact]
